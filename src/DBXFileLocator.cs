@@ -180,7 +180,29 @@ namespace DBXLocator
             }
         }
 
-        
+        /// <summary>
+        /// Method will fill the grid with the store files of each identity of the current user.
+        /// </summary>
+        private void PopulateGrid()
+        {
+            OEFileEngine engine = new OEFileEngine();
+            foreach (OEFileEngine.Identities identity in engine.GetIdentities())
+            {
+                this.addToDataGrid(identity);
+            }
+
+            if (this.dataGridViewOSTFiles.Rows.Count == 0)
+            {
+                this.labelMsg.Text = "No Files found";
+                this.btnPSTSave.Enabled = false;
+                this.btnSave.Enabled = false;
+                this.saveToolStripMenuItem.Enabled = false;
+            }
+            else
+            {
+                this.labelMsg.Text = "Total Files found : " + this.dataGridViewOSTFiles.Rows.Count;
+            }
+        }
 
         private void addToDataGrid(TORTEZA.PrinoVex.Recovery.OutlookExpress.OEFileEngine.Identities f_objiDentity)
         {
