@@ -469,8 +469,8 @@ namespace DBXLocator
                 destInfo = destinationPath;
 
                 // This clears a text box on the form. SaveToDestination runs from
-                // workerThread_DoWork, so this line executes on the worker thread.
-                tbxDestinationPath.Text = null;
+                // workerThread_DoWork, so the text box is cleared on the UI thread that created it.
+                this.Invoke(new MethodInvoker(delegate { tbxDestinationPath.Text = null; }));
 
                 if (!string.IsNullOrEmpty(destInfo))
                 {

@@ -111,7 +111,18 @@ namespace DBXLocator.Tests
                 File.Delete(Path.Combine(main, "Sent.dbx"));
                 string destination = Path.Combine(s.Root, "dest");
 
-                Assert.Equal(new[] { "File(s) save to destination successfully with errors(1)" }, SaveThroughWorker(s, destination));
+                // The worker must leave the form's controls, the shown Save Path panel's among them, to
+                // the UI thread, as .NET checks under a debugger.
+                s.Get<Button>("btnSave").PerformClick();
+                Control.CheckForIllegalCrossThreadCalls = true;
+                try
+                {
+                    Assert.Equal(new[] { "File(s) save to destination successfully with errors(1)" }, SaveThroughWorker(s, destination));
+                }
+                finally
+                {
+                    Control.CheckForIllegalCrossThreadCalls = false;
+                }
                 string saved = Directory.GetDirectories(destination).Single();
                 Assert.StartsWith("PrinoVex DBX Locator-", Path.GetFileName(saved));
                 Assert.Equal(100, new FileInfo(Path.Combine(saved, "Main Identity", "Main Identity_Inbox.dbx")).Length);
