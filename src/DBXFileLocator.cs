@@ -584,6 +584,10 @@ namespace DBXLocator
                 this.m_CLogFile.Error(ex.Message);
                 this.m_CLogFile.Error(ex.Source);
                 this.m_CLogFile.Error(ex.StackTrace);
+                // Nothing was copied, e.g. the save folder could not be made: the user is told why,
+                // so RunWorkerCompleted skips the completion message as for an empty list.
+                Util.ShowAlert(ConfigurationManager.Title + ConfigurationManager.AppVersion, ex.Message);
+                m_EmptyList = true;
             }
 
             return blSaveStatus;

@@ -147,6 +147,22 @@ namespace DBXLocator.Tests
         }
 
         [Fact]
+        public void Save_BehindTheCheck_WhenTheSaveFolderCannotBeMade_SaysWhyAndNotSuccess()
+        {
+            using (LocatorSession s = new LocatorSession())
+            {
+                s.AddIdentity("Main Identity", "{A1}", "Inbox.dbx", 100);
+                s.Start();
+                string destination = Path.Combine(s.Root, "not-a-folder");
+                File.WriteAllText(destination, "");
+
+                string alert = SaveThroughWorker(s, destination).Single();
+                Assert.DoesNotContain("successfully", alert);
+                Assert.Contains(destination, alert);
+            }
+        }
+
+        [Fact]
         public void DestinationPanel_SaveShowsIt_OkAndCancelHideIt()
         {
             using (LocatorSession s = new LocatorSession())
