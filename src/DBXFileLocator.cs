@@ -225,7 +225,7 @@ namespace DBXLocator
                         // getListOfSelectedFiles reads by index 0, 2 and 3 and what CellMouseClick
                         // assumes with column 7. Size is in megabytes with two decimals: 3,145,728
                         // bytes gives "3.00".
-                        string[] row = { true.ToString(), null, fi.Name.ToString(), f_objiDentity.m_strUserName, size.ToString("F2"), (fi.CreationTime.Day + "/" + fi.CreationTime.Month + "/" + fi.CreationTime.Year), (fi.LastAccessTime.Day + "/" + fi.LastAccessTime.Month + "/" + fi.LastAccessTime.Year), "Open" };
+                        string[] row = { true.ToString(), null, fi.Name, f_objiDentity.m_strUserName, size.ToString("F2"), (fi.CreationTime.Day + "/" + fi.CreationTime.Month + "/" + fi.CreationTime.Year), (fi.LastAccessTime.Day + "/" + fi.LastAccessTime.Month + "/" + fi.LastAccessTime.Year), "Open" };
                         int nIndex = dataGridViewOSTFiles.Rows.Add(row);
 
                         if (nIndex != -1)
@@ -243,7 +243,7 @@ namespace DBXLocator
                         }
                         // m_objFileList and m_objFileIDList grow in step, one entry per row added,
                         // and are never cleared here.
-                        this.m_objFileList.Add(fi.FullName.ToString());
+                        this.m_objFileList.Add(fi.FullName);
                         this.m_objFileIDList.Add(f_objiDentity);
                     }
 
@@ -312,7 +312,7 @@ namespace DBXLocator
                         // its five-column rows do not match the grid's layout.
                         float size = (currentFile.Length/(1024f*1024f*1024f));
 
-                        string[] row = { true.ToString(), currentFile.Name.ToString(), size.ToString(), (currentFile.CreationTime.Day + "/" + currentFile.CreationTime.Month + "/" + currentFile.CreationTime.Year), (currentFile.LastAccessTime.Day + "/" + currentFile.LastAccessTime.Month + "/" + currentFile.LastAccessTime.Year) };
+                        string[] row = { true.ToString(), currentFile.Name, size.ToString(), (currentFile.CreationTime.Day + "/" + currentFile.CreationTime.Month + "/" + currentFile.CreationTime.Year), (currentFile.LastAccessTime.Day + "/" + currentFile.LastAccessTime.Month + "/" + currentFile.LastAccessTime.Year) };
                         this.dataGridViewOSTFiles.Rows.Add(row);
                     }
                 }
@@ -463,9 +463,7 @@ namespace DBXLocator
           
             try
             {
-                DateTime time = new DateTime();
-                time = DateTime.Now;
-                destInfo = null;
+                DateTime time = DateTime.Now;
                 destInfo = destinationPath;
 
                 // This clears a text box on the form. SaveToDestination runs from
@@ -608,11 +606,9 @@ namespace DBXLocator
                     if (strcheckBoxValue.ToUpper().Equals("TRUE"))
                     {
                         fileIdentity = new File_Identity();
-                        TagValue value = new TagValue();
-
                         // Every row is expected to carry a TagValue set in addToDataGrid; a row
                         // without one fails the cast and stops the scan.
-                        value = (TagValue)r.Tag;
+                        TagValue value = (TagValue)r.Tag;
                         fileIdentity.m_strFileName = r.Cells[2].Value.ToString();
                         fileIdentity.m_strIdentity = r.Cells[3].Value.ToString();
                         fileIdentity.m_strPath = value.m_strPath;
@@ -848,13 +844,12 @@ namespace DBXLocator
                     {                        
                        
                         DataGridViewRow r = this.dataGridViewOSTFiles.Rows[this.m_intCurrentMouseOverRow];
-                        String a = r.Tag.ToString();
-                        TagValue value = new TagValue();
-                        value = (TagValue)r.Tag;
+                        String strTag = r.Tag.ToString();
+                        TagValue value = (TagValue)r.Tag;
                         filename = value.m_strPath + fi.Name;
 
                         m_CLogFile.Debug("File Name" + fi.Name);
-                        m_CLogFile.Debug(a);
+                        m_CLogFile.Debug(strTag);
                         m_CLogFile.Debug(fi.FullName);
 
                     }
@@ -891,7 +886,6 @@ namespace DBXLocator
 
                         this.contextMenuStrip1.Show(this.dataGridViewOSTFiles, new System.Drawing.Point(e.X, e.Y));
                         this.openFolderToolStripMenuItem.Visible = true;
-                        this.dataGridViewOSTFiles.HitTest(e.X, e.Y).RowIndex.ToString();
                         this.dataGridViewOSTFiles.Refresh();
                         if (this.m_intCurrentMouseOverRow >= 0)
                         {
