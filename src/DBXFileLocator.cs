@@ -204,7 +204,7 @@ namespace DBXLocator
             }
         }
 
-        private void addToDataGrid(TORTEZA.PrinoVex.Recovery.OutlookExpress.OEFileEngine.Identities f_objiDentity)
+        private void addToDataGrid(OEFileEngine.Identities f_objIdentity)
         {
             m_CLogFile.Debug("IN : Fun addToDataGrid()");
             string[] values = null;
@@ -212,7 +212,7 @@ namespace DBXLocator
             {
                  // If the store folder is missing or unreadable, the outer catch logs it and this
                  // identity contributes no rows; the other identities are unaffected.
-                 values=Directory.GetFiles(f_objiDentity.m_strStoredRootPath);
+                 values=Directory.GetFiles(f_objIdentity.m_strStoredRootPath);
                 
                 try
                 {
@@ -225,7 +225,7 @@ namespace DBXLocator
                         // getListOfSelectedFiles reads by index 0, 2 and 3 and what CellMouseClick
                         // assumes with column 7. Size is in megabytes with two decimals: 3,145,728
                         // bytes gives "3.00".
-                        string[] row = { true.ToString(), null, fi.Name, f_objiDentity.m_strUserName, size.ToString("F2"), (fi.CreationTime.Day + "/" + fi.CreationTime.Month + "/" + fi.CreationTime.Year), (fi.LastAccessTime.Day + "/" + fi.LastAccessTime.Month + "/" + fi.LastAccessTime.Year), "Open" };
+                        string[] row = { true.ToString(), null, fi.Name, f_objIdentity.m_strUserName, size.ToString("F2"), (fi.CreationTime.Day + "/" + fi.CreationTime.Month + "/" + fi.CreationTime.Year), (fi.LastAccessTime.Day + "/" + fi.LastAccessTime.Month + "/" + fi.LastAccessTime.Year), "Open" };
                         int nIndex = dataGridViewOSTFiles.Rows.Add(row);
 
                         if (nIndex != -1)
@@ -237,14 +237,14 @@ namespace DBXLocator
                             // folder can rebuild the full path from the row alone. The path is
                             // later joined to the file name with no separator, so it is expected
                             // to end in a backslash.
-                            t.m_strPath = f_objiDentity.m_strStoredRootPath;
-                            t.m_strIdKey = f_objiDentity.m_strIDKey;
+                            t.m_strPath = f_objIdentity.m_strStoredRootPath;
+                            t.m_strIdKey = f_objIdentity.m_strIDKey;
                             r.Tag = t;
                         }
                         // m_objFileList and m_objFileIDList grow in step, one entry per row added,
                         // and are never cleared here.
                         this.m_objFileList.Add(fi.FullName);
-                        this.m_objFileIDList.Add(f_objiDentity);
+                        this.m_objFileIDList.Add(f_objIdentity);
                     }
 
                 }
@@ -331,7 +331,7 @@ namespace DBXLocator
         /// <param name="p_objOSTFileList">Out PST File List.</param>
         private void GetPstFiles(ref ArrayList p_objOSTFileList)
         {
-            string m_strAppPath = null;
+            string strAppPath = null;
             DirectoryInfo parentDir = null;
             FileInfo[] arrFilesList=null;
            
@@ -339,7 +339,7 @@ namespace DBXLocator
             {
                 // Directory.GetParent with a null path throws, and the catch logs it, so the list
                 // comes back empty.
-                parentDir = Directory.GetParent(m_strAppPath);
+                parentDir = Directory.GetParent(strAppPath);
                 arrFilesList = parentDir.GetFiles();
 
                 foreach (FileInfo currentFile in arrFilesList)
@@ -369,11 +369,11 @@ namespace DBXLocator
                     e.Cancel = true;
                 }
             }
-            catch (Exception exceirr)
+            catch (Exception ex)
             {
-                this.m_CLogFile.Error(exceirr.Message);
-                this.m_CLogFile.Error(exceirr.Source);
-                this.m_CLogFile.Error(exceirr.StackTrace);
+                this.m_CLogFile.Error(ex.Message);
+                this.m_CLogFile.Error(ex.Source);
+                this.m_CLogFile.Error(ex.StackTrace);
             }
         }
 
@@ -636,7 +636,7 @@ namespace DBXLocator
 
         private void btnOk_Click(object sender, EventArgs e)
         {
-            Boolean blSaveSatus = false;
+            Boolean blSaveStatus = false;
             int cpyCount = 0;
             try
             {
@@ -645,9 +645,9 @@ namespace DBXLocator
                 this.exitToolStripMenuItem.Enabled = true;
                 this.btnPSTCancel.Enabled = true;
 
-                // blSaveSatus is never set to true here, so this message is not shown from this
+                // blSaveStatus is never set to true here, so this message is not shown from this
                 // handler. The post-save message comes from RunWorkerCompleted instead.
-                if (blSaveSatus == true)
+                if (blSaveStatus == true)
                 {
                     Util.ShowAlert(ConfigurationManager.Title + ConfigurationManager.AppVersion, "File(s) save to destination successfully with errors(" + cpyCount + ").");
                 }
@@ -756,11 +756,11 @@ namespace DBXLocator
                 string startupPath = Path.GetDirectoryName(Application.ExecutablePath);
                 System.Diagnostics.Process.Start(startupPath + @"\" + ConfigurationManager.HelpFile);
             }
-            catch (Exception ex_irrecoverable)
+            catch (Exception ex)
             {
                 m_CLogFile.Error("ERROR IN :toolStripBtnHelp_Click_1");
-                m_CLogFile.Error(ex_irrecoverable.Message);
-                m_CLogFile.Error(ex_irrecoverable.StackTrace);
+                m_CLogFile.Error(ex.Message);
+                m_CLogFile.Error(ex.StackTrace);
             }
         }
 
